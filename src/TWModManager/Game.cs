@@ -179,7 +179,7 @@ namespace TWModManager
         public string   Acronym         { get { return _acronym; }                  set { _acronym = value; } }
         public string   Exe             { get { return _exe; }                      set { _exe = value; } }
         public string   GamePath        { get { return _gamePath; }                 set { _gamePath = value; } }
-        public string   DataPath        { get { return _gamePath + "\\data"; } }
+        public string   DataPath        { get { return Path.Combine(_gamePath, "data"); } }
         public string   AppID           { get { return _appID; }                    set { _appID = value; } }
         public string   AppDataPath     { get { return _appDataPath; } }
         public string   ScriptPath      { get { return _scriptPath; } }

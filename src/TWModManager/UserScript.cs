@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
@@ -20,9 +21,10 @@ namespace TWModManager
             {
                 using (StreamWriter file = new StreamWriter(Games.CurrentGame.UserScriptFilepath, false, Encoding.Unicode))
                 {
-                    foreach (Pack pack in ModManager.Packs)
+                    foreach (KeyValuePair<string, bool> mod in ModManager.Mods)
                     {
-                        file.WriteLine("mod \"" + pack.Filename + "\";");
+                        if (mod.Value)
+                            file.WriteLine("mod \"" + mod.Key + "\";");
                     }
                 }
             }
