@@ -9,10 +9,11 @@ namespace TWModManager.Tests
     public class ModListTests : Fixture
     {
         [Fact]
-        public void VanillaPacksAreLeftOutWithTheCodedListAndWithTheManifest()
+        public void VanillaPacksAndRejectedPacksAreLeftOutWithTheCodedListAndWithTheManifest()
         {
             string napoleon = InstallGame("NTW");
             WritePack(napoleon, "boot.pack", 0, "settings\\boot");
+            WritePack(napoleon, "broken.pack", 99, "db\\broken");
             WritePack(napoleon, "patch_media.pack", 4, "movies\\intro");
             WritePack(napoleon, "guard.pack", 3, "db\\guard");
             string warhammer2 = InstallGame("WH2TW");
@@ -73,10 +74,10 @@ namespace TWModManager.Tests
         }
 
         [Fact]
-        public void ConvertedPackIsListedWithItsNewType()
+        public void ConvertedPackIsListedWithItsNewTypeAndAConvertThatCannotWriteSaysWhy()
         {
             string napoleon = InstallGame("NTW");
-            WritePack(napoleon, "victory.pack", 4, "movies\\victory");
+            string path = WritePack(napoleon, "victory.pack", 4, "movies\\victory");
             WriteSettings("GamePath:NTW=" + napoleon, "ShowMoviePacks=True");
 
             Start();
@@ -87,35 +88,11 @@ namespace TWModManager.Tests
             Assert.Equal("Mod", mods.Items[0].SubItems[1].Text);
             Find<CheckBox>("checkBoxShowMoviePacks").Checked = false;
             Assert.Equal(new[] { "victory.pack" }, Listed(mods));
-        }
-
-        [Fact]
-        public void ConvertThatCannotWriteReturnsFalseWithAMessage()
-        {
-            string napoleon = InstallGame("NTW");
-            string path = WritePack(napoleon, "guard.pack", 3, "db\\guard");
-            WriteSettings("GamePath:NTW=" + napoleon);
-            Start();
-            Pack pack = ModManager.GetPack("guard.pack");
 
             string message;
             using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None))
-                Assert.False(pack.ConvertToMovie(out message));
-
+                Assert.False(ModManager.GetPack("victory.pack").ConvertToMovie(out message));
             Assert.NotEmpty(message);
-        }
-
-        [Fact]
-        public void PackWhoseHeaderIsRejectedIsLeftOutWhileTheOthersLoad()
-        {
-            string napoleon = InstallGame("NTW");
-            WritePack(napoleon, "broken.pack", 99, "db\\broken");
-            WritePack(napoleon, "guard.pack", 3, "db\\guard");
-            WriteSettings("GamePath:NTW=" + napoleon);
-
-            Start();
-
-            Assert.Equal(new[] { "guard.pack" }, Listed(Find<ListView>("listViewMods")));
         }
     }
 }
