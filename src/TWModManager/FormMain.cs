@@ -176,6 +176,9 @@ namespace TWModManager
 
         private void buttonLoadProfile_Click(object sender, EventArgs e)
         {
+            if (Games.CurrentGame == null)
+                return;
+
             Profile profile = Profiles.List.FirstOrDefault(p => p.Name == comboBoxProfiles.Text);
             if (profile == null)
                 return;
@@ -189,6 +192,9 @@ namespace TWModManager
 
         private void buttonDeleteProfile_Click(object sender, EventArgs e)
         {
+            if (Games.CurrentGame == null)
+                return;
+
             Profiles.DeletePofile(comboBoxProfiles.Text);
             comboBoxProfiles.Items.Remove(comboBoxProfiles.Text);
             comboBoxProfiles.Text = "";
@@ -196,7 +202,8 @@ namespace TWModManager
 
         private void buttonLaunch_Click(object sender, EventArgs e)
         {
-            Games.CurrentGame.Launch();
+            if (Games.CurrentGame != null)
+                Games.CurrentGame.Launch();
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)

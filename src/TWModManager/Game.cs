@@ -114,8 +114,8 @@ namespace TWModManager
             // try the default location for the game
             if (String.IsNullOrEmpty(installDir))
             {
-                string steamInstall = FindSteamInstall();
-                installDir = Path.Combine(steamInstall, "steamapps\\common\\" + _name);
+                string steamInstall = FindSteamInstall() ?? "";
+                installDir = Path.Combine(steamInstall, "steamapps\\common\\" + _name.Replace(":", ""));
                 if (File.Exists(Path.Combine(installDir, Exe)) == false)
                 {
                     installDir = null;

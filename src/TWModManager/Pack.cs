@@ -51,7 +51,7 @@ namespace TWModManager
             _filename = Path.GetFileName(filePath);
             _filePath = filePath;
 
-            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open), Encoding.ASCII))
+            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
             {
                 _packType = ReadHeader(reader).PackType;
             }
@@ -134,7 +134,7 @@ namespace TWModManager
         {
             List<string> files = new List<string>();
 
-            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open), Encoding.ASCII))
+            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
             {
                 PackHeader header = ReadHeader(reader);
                 long index = header.DataStart;

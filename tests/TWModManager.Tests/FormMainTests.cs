@@ -10,6 +10,7 @@ namespace TWModManager.Tests
     public class FormMainTests : Fixture
     {
         private const string SteamAppKey = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\Steam App ";
+        private const string SteamKey = @"SOFTWARE\Wow6432Node\Valve\Steam";
 
         [Fact]
         public void GameFolderFromTheSettingsBecomesCurrentAndOnlyInstalledGamesAreEnabled()
@@ -31,21 +32,29 @@ namespace TWModManager.Tests
         }
 
         [Fact]
-        public void GameFoundThroughSteamsRegistryEntryIsInstalledAndCurrent()
+        public void GameFoundThroughSteamsRegistryEntryOrInSteamsOwnFolderIsInstalled()
         {
             string attila = InstallGame("ATW");
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SteamAppKey + "325610"))
                 key.SetValue("InstallLocation", attila);
+            string steam = Path.GetDirectoryName(InstallGame("WH2TW"));
+            string warhammer2 = Path.Combine(steam, "steamapps\\common\\Total War Warhammer II");
+            Directory.CreateDirectory(Path.Combine(warhammer2, "data"));
+            File.WriteAllText(Path.Combine(warhammer2, "Warhammer2.exe"), "");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SteamKey))
+                key.SetValue("InstallPath", steam);
             try
             {
                 Start();
 
                 Assert.Equal(attila, Games.Dictionary["ATW"].GamePath);
-                Assert.Same(Games.Dictionary["ATW"], Games.CurrentGame);
+                Assert.Equal(warhammer2, Games.Dictionary["WH2TW"].GamePath);
+                Assert.Same(Games.Dictionary["WH2TW"], Games.CurrentGame);
             }
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree(SteamAppKey + "325610");
+                Registry.LocalMachine.DeleteSubKeyTree(SteamKey);
             }
         }
 
@@ -57,6 +66,10 @@ namespace TWModManager.Tests
             Assert.Null(Games.CurrentGame);
             Assert.Empty(Find<ListView>("listViewMods").Items);
             Assert.All(Find<ToolStrip>("toolStripGames").Items.Cast<ToolStripItem>(), button => Assert.False(button.Enabled));
+
+            // the buttons that need a game do nothing without one
+            foreach (string button in new[] { "buttonLaunch", "buttonLoadProfile", "buttonDeleteProfile" })
+                Find<Button>(button).PerformClick();
         }
 
         [Fact]

@@ -15,14 +15,16 @@ namespace TWModManager.Tests
             WritePack(napoleon, "boot.pack", 0, "settings\\boot");
             WritePack(napoleon, "broken.pack", 99, "db\\broken");
             WritePack(napoleon, "patch_media.pack", 4, "movies\\intro");
-            WritePack(napoleon, "guard.pack", 3, "db\\guard");
+            string guard = WritePack(napoleon, "guard.pack", 3, "db\\guard");
             string warhammer2 = InstallGame("WH2TW");
             WritePack(warhammer2, "movies_3.pack", 4, "movies\\intro");
             WritePack(warhammer2, "movies.pack", 4, "movies\\outro");
             File.WriteAllText(Path.Combine(warhammer2, "data", "manifest.txt"), "movies_3.pack\t64\t1\n");
             WriteSettings("GamePath:NTW=" + napoleon, "GamePath:WH2TW=" + warhammer2, "LastGame=NTW", "ShowMoviePacks=True");
 
-            Start();
+            // a pack that another program is reading loads all the same
+            using (File.OpenRead(guard))
+                Start();
             Assert.Equal(new[] { "guard.pack" }, Listed(Find<ListView>("listViewMods")));
 
             Find<ToolStrip>("toolStripGames").Items[0].PerformClick();
