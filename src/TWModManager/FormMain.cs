@@ -195,7 +195,7 @@ namespace TWModManager
             if (Games.CurrentGame == null)
                 return;
 
-            Profiles.DeletePofile(comboBoxProfiles.Text);
+            Profiles.DeleteProfile(comboBoxProfiles.Text);
             comboBoxProfiles.Items.Remove(comboBoxProfiles.Text);
             comboBoxProfiles.Text = "";
         }

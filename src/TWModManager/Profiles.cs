@@ -58,7 +58,7 @@ namespace TWModManager
             }
         }
 
-        public static void DeletePofile(string profileName)
+        public static void DeleteProfile(string profileName)
         {
             if (!String.IsNullOrEmpty(profileName))
             {
