@@ -34,11 +34,11 @@ namespace TWModManager
                         var key = keyValue[0];
                         bool value = Boolean.Parse(keyValue[1]);
 
-                        foreach (Pack profile in ModManager.Packs)
+                        foreach (Pack pack in ModManager.Packs)
                         {
-                            if (profile.Filename == key)
+                            if (pack.Filename == key)
                             {
-                                _mods.Add(profile, value);
+                                _mods.Add(pack, value);
                                 break;
                             }
                         }
