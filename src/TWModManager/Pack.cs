@@ -51,7 +51,7 @@ namespace TWModManager
             _filename = Path.GetFileName(filePath);
             _filePath = filePath;
 
-            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
+            using (BinaryReader reader = new BinaryReader(new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
             {
                 _packType = ReadHeader(reader).PackType;
             }
@@ -134,10 +134,9 @@ namespace TWModManager
         {
             List<string> files = new List<string>();
 
-            using (BinaryReader reader = new BinaryReader((Stream)new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
+            using (BinaryReader reader = new BinaryReader(new FileStream(_filePath, FileMode.Open, FileAccess.Read), Encoding.ASCII))
             {
                 PackHeader header = ReadHeader(reader);
-                long index = header.DataStart;
 
                 for (int i = 0; i < header.FileCount; ++i)
                 {
@@ -185,7 +184,7 @@ namespace TWModManager
                     using (BinaryWriter writer = new BinaryWriter(pack))
                     {
                         writer.Seek(4, SeekOrigin.Begin);
-                        writer.Write(3);
+                        writer.Write((int)PackType.Mod);
                     }
                 }
             }
@@ -211,7 +210,7 @@ namespace TWModManager
                     using (BinaryWriter writer = new BinaryWriter(pack))
                     {
                         writer.Seek(4, SeekOrigin.Begin);
-                        writer.Write(4);
+                        writer.Write((int)PackType.Movie);
                     }
                 }
             }
